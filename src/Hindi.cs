@@ -14,11 +14,10 @@ public class Hindi {
         langSwitcher.about = "खेल के बारे में";
         langSwitcher.ok = "ठीक";
         langSwitcher.videoDropdownHeader = "दृश्य गुणवत्ता";
-        // This holds the same text as videoDropdownHeader; the code assigns them as they stand.
-        langSwitcher.mMenu = "दृश्य गुणवत्ता";
+        langSwitcher.mMenu = "मुख्य मेनू";
         langSwitcher.authorDetails = "<size=65>प्रोग्रामिंग और डिजाइन</size>";
         // This text is placed before the version number in aboutHeaderText.
-        langSwitcher.versionTr = "मुख्य मेनू: ";
+        langSwitcher.versionTr = "संस्करण: ";
         langSwitcher.gameName = "शतरंज बोर्ड";
         langSwitcher.mainMenuHeader = "शतरंज\n<size=85>बोर्ड</size>";
         langSwitcher.switcher3D ="<b>3डी</b>\n<size=17>व्यू</size>";

@@ -172,6 +172,7 @@ public class MainMenu : MonoBehaviour {
                     break;
 
             case "video": int value = videoDropdown.value;
+                          qualityLevel = value;
                           QualitySettings.SetQualityLevel(value);
                           PlayerPrefs.SetInt("video", value);
                           PlayerPrefs.Save();

@@ -266,8 +266,7 @@ public class PLAY_script_3D : MonoBehaviour
 	{
 		if (undoreset)
 		{
-			// This resets the counter on Scripts_for_2D, not on script3d_instance.
-			Scripts_for_2D.undoCounter = 0;
+			Scripts_for_3D.undoCounter = 0;
 		}
 		GameObject[] array = GameObject.FindGameObjectsWithTag("fiqur");
 		foreach (GameObject obj in array)
