@@ -232,5 +232,9 @@ public class Board2DTests : GameTest
 
         Run("call Scripts SwitchTo3D", "wait 0.2", "click D7", "click D5");
         Assert.Equal("piyada_qara", PieceOn("D5"));
+        string printed = Run("call Board DeleteFiqur");
+        Assert.Contains("currentActivity.runOnUiThread(runnable)", printed);
+        Assert.Contains("android.widget.Toast.makeText(currentActivity, Select a figure to remove, 0)", printed);
+        Assert.Contains("android.widget.Toast.show()", printed);
     }
 }
