@@ -197,7 +197,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         C,
         Escape,
         Menu,
@@ -206,11 +205,8 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch

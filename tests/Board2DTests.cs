@@ -12,6 +12,7 @@ public class Board2DTests : GameTest
         Assert.Equal("piyada_ag", PieceOn("E4"));
         Assert.Null(PieceOn("E2"));
         Assert.Equal(new[] { "1. White Pawn   E2 - E4" }, HistoryLines());
+        Assert.Equal(1, Script<AudioSource>("Board").playCount);
         Assert.Equal(2, Scripts_for_2D.undoCounter);
         Assert.Contains("E2 - E4", PlayerPrefs.GetString("historyTempundo2"));
     }
