@@ -39,15 +39,21 @@ namespace UnityEngine
         // Drops the scene and the frame state; PlayerPrefs and the scripts' statics stay.
         public static void Reset()
         {
-            foreach (GameObject o in objects) o.destroyed = true;
-            objects.Clear();
+            DropScene();
             toDestroy.Clear();
-            routines.Clear();
             sceneToLoad = activeScene = -1;
             frameCount = 0;
             quitAsked = quit = false;
-            label = null;
             Input.Clear();
+        }
+
+        // The scene's objects go, with their coroutines and the last GUI label.
+        static void DropScene()
+        {
+            foreach (GameObject o in objects) o.destroyed = true;
+            objects.Clear();
+            routines.Clear();
+            label = null;
         }
 
         internal static void LoadScene(int buildIndex) => sceneToLoad = buildIndex;
@@ -100,12 +106,9 @@ namespace UnityEngine
             }
             else if (sceneToLoad >= 0)
             {
-                foreach (GameObject o in objects) o.destroyed = true;
-                objects.Clear();
-                routines.Clear();
+                DropScene();
                 activeScene = sceneToLoad;
                 sceneToLoad = -1;
-                label = null;
                 builders[activeScene]();
             }
             Input.Clear();
