@@ -111,6 +111,7 @@ public class Scripts_for_2D : MonoBehaviour
         else
         {
             //Coroutine içindeki IEnun. dışından aktif etmen için Coroutine olarak yapmak zorundasın.
+            undoCounter = 0;
             StartCoroutine(UndoSave(false, 0.1f));
         }
     }
@@ -213,7 +214,7 @@ public class Scripts_for_2D : MonoBehaviour
         //Save TakenFigures Counter Numbers:
         for (int x = 0; x < 10; x++)
         {
-            PlayerPrefs.SetInt("counterNumbers" + x, lovhe.takenCounterNumbers[x]);
+            PlayerPrefs.SetInt("counterNumbers" + x + saveSlotID, lovhe.takenCounterNumbers[x]);
         }
 
         //Save HistoryMovesCounter (for int num.) with Moves (for string).
@@ -296,11 +297,11 @@ public class Scripts_for_2D : MonoBehaviour
         //LOAD END.
 
         //Get TakenFigures Counter Numbers:
-        if (PlayerPrefs.HasKey("counterNumbers0"))
+        if (PlayerPrefs.HasKey("counterNumbers0" + loadSlotID))
         {
             for (int x = 0; x < 10; x++)
             {
-                lovhe.takenCounterNumbers[x] = PlayerPrefs.GetInt("counterNumbers" + x);//Değerleri Almaya yarıyor.
+                lovhe.takenCounterNumbers[x] = PlayerPrefs.GetInt("counterNumbers" + x + loadSlotID);//Değerleri Almaya yarıyor.
                 lovhe.counterTexts[x].text = lovhe.takenCounterNumbers[x].ToString();
             }
         }
@@ -358,7 +359,7 @@ public class Scripts_for_2D : MonoBehaviour
         //Save TakenFigures Counter Numbers:
         for (int x = 0; x < 10; x++)
         {
-            PlayerPrefs.SetInt("counterNumbers" + x, lovhe.takenCounterNumbers[x]);
+            PlayerPrefs.SetInt("counterNumbers" + x + saveKeySuffix, lovhe.takenCounterNumbers[x]);
         }
 
         //Save HistoryMovesCounter (for int num.) with Moves (for string).
@@ -455,11 +456,11 @@ public class Scripts_for_2D : MonoBehaviour
         //LOAD END.
 
         //Get TakenFigures Counter Numbers:
-        if (PlayerPrefs.HasKey("counterNumbers0"))
+        if (PlayerPrefs.HasKey("counterNumbers0" + saveKeySuffix))
         {
             for (int x = 0; x < 10; x++)
             {
-                lovhe.takenCounterNumbers[x] = PlayerPrefs.GetInt("counterNumbers" + x);//Değerleri Almaya yarıyor.
+                lovhe.takenCounterNumbers[x] = PlayerPrefs.GetInt("counterNumbers" + x + saveKeySuffix);//Değerleri Almaya yarıyor.
                 lovhe.counterTexts[x].text = lovhe.takenCounterNumbers[x].ToString();
             }
         }

@@ -109,7 +109,10 @@ public class Scripts_for_3D : MonoBehaviour
             PlayerPrefs.SetString("switch", "no"); PlayerPrefs.Save();
         }
         else
+        {
+            undoCounter = 0;
             StartCoroutine(UndoSave(false));
+        }
         if (!PlayerPrefs.HasKey("pinchMessage"))
         {
             PlayerPrefs.SetString("pinchMessage", "passed"); PlayerPrefs.Save();
@@ -220,11 +223,9 @@ public class Scripts_for_3D : MonoBehaviour
 
         }
         PlayerPrefs.SetInt("savedPiecesCount" + saveSlotID, savedPiecesCount);
-        // Counter keys have no slot suffix, so every save, and every undo snapshot, overwrites the
-        // one shared set.
         for (var i = 0; i < 10; i++)
         {
-            PlayerPrefs.SetInt("counterNumbers" + i, lovhe.takenCounterNumbers[i]);
+            PlayerPrefs.SetInt("counterNumbers" + i + saveSlotID, lovhe.takenCounterNumbers[i]);
         }
         PlayerPrefs.SetString("historyTemp" + saveSlotID, history.text);
         PlayerPrefs.SetInt("movesCounterTemp" + saveSlotID, lovhe.historyMovesCounter);
@@ -284,11 +285,11 @@ public class Scripts_for_3D : MonoBehaviour
             lovhe.ResetMovesList();
         history.text = PlayerPrefs.GetString("historyTemp" + loadSlotID);
         lovhe.historyMovesCounter = PlayerPrefs.GetInt("movesCounterTemp" + loadSlotID);
-        if (PlayerPrefs.HasKey("counterNumbers0"))
+        if (PlayerPrefs.HasKey("counterNumbers0" + loadSlotID))
         {
             for (var i = 0; i < 10; i++)
             {
-                lovhe.takenCounterNumbers[i] = PlayerPrefs.GetInt("counterNumbers" + i);
+                lovhe.takenCounterNumbers[i] = PlayerPrefs.GetInt("counterNumbers" + i + loadSlotID);
                 lovhe.counterTexts[i].text = lovhe.takenCounterNumbers[i].ToString();
             }
         }
@@ -332,7 +333,7 @@ public class Scripts_for_3D : MonoBehaviour
         PlayerPrefs.SetInt("savedPiecesCount" + saveKeySuffix, savedPiecesCount);
         for (var i = 0; i < 10; i++)
         {
-            PlayerPrefs.SetInt("counterNumbers" + i, lovhe.takenCounterNumbers[i]);
+            PlayerPrefs.SetInt("counterNumbers" + i + saveKeySuffix, lovhe.takenCounterNumbers[i]);
         }
         PlayerPrefs.SetString("historyTemp" + saveKeySuffix, history.text);
         PlayerPrefs.SetInt("movesCounterTemp" + saveKeySuffix, lovhe.historyMovesCounter);
@@ -398,11 +399,11 @@ public class Scripts_for_3D : MonoBehaviour
             lovhe.ResetMovesList();
         history.text = PlayerPrefs.GetString("historyTemp" + saveKeySuffix);
         lovhe.historyMovesCounter = PlayerPrefs.GetInt("movesCounterTemp" + saveKeySuffix);
-        if (PlayerPrefs.HasKey("counterNumbers0"))
+        if (PlayerPrefs.HasKey("counterNumbers0" + saveKeySuffix))
         {
             for (var i = 0; i < 10; i++)
             {
-                lovhe.takenCounterNumbers[i] = PlayerPrefs.GetInt("counterNumbers" + i);
+                lovhe.takenCounterNumbers[i] = PlayerPrefs.GetInt("counterNumbers" + i + saveKeySuffix);
                 lovhe.counterTexts[i].text = lovhe.takenCounterNumbers[i].ToString();
             }
         }

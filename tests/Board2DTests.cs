@@ -103,7 +103,8 @@ public class Board2DTests : GameTest
         Assert.Equal("piyada_ag", PieceOn("E4"));
         Assert.Equal(new[] { "1. White Pawn   E2 - E4" }, HistoryLines());
 
-        Run("call Board Undo", "call Board Undo", "wait 0.2");
+        // A new game from the menu starts its own undo chain.
+        Run("call Scripts MainMenu", "call MainMenu MainMenuButtons 2", "wait 0.2", "call Board Undo", "wait 0.2");
         Assert.Equal("piyada_ag", PieceOn("E2"));
         Assert.Equal(32, Pieces().Length);
         Assert.Empty(HistoryLines());
@@ -135,7 +136,8 @@ public class Board2DTests : GameTest
         Run("click E2", "click E4", "click D7", "click D5", "click E4", "click D5", "wait 0.2");
         Assert.Contains("Game Saved to Slot 2", Run("set SaveDropdown 1", "call Scripts SaveGame"));
 
-        Run("call Board ClearTable true", "wait 0.1");
+        Run("call Scripts GameRestart", "wait 0.2", "call Scripts SaveGame");
+        Assert.Equal("0", Label("Counter5"));
         Assert.Contains("Game Loaded from Slot 2", Run("set LoadDropdown 1", "call Scripts LoadGame", "wait 0.1"));
         Assert.Equal(31, Pieces().Length);
         Assert.Equal("piyada_ag", PieceOn("D5"));
@@ -173,6 +175,13 @@ public class Board2DTests : GameTest
         Assert.Equal("piyada_ag", PieceOn("E4"));
         Assert.Equal("piyada_qara", PieceOn("D5"));
         Assert.Equal("at_qara", PieceOn("G8"));
+        Assert.Equal("0", Label("Counter5"));
+
+        // Entered from the menu, not through a switch, each board starts a new undo chain.
+        Run("call Scripts SwitchTo3D", "wait 0.2", "call Scripts MainMenu", "call MainMenu MainMenuButtons 2", "wait 0.2", "call Board Undo");
+        Assert.Equal("piyada_ag", PieceOn("E2"));
+        Run("call Scripts MainMenu", "call MainMenu MainMenuButtons 3", "wait 0.2", "call Board Undo");
+        Assert.Equal("piyada_ag", PieceOn("E2"));
     }
 
     [Fact]

@@ -38,9 +38,11 @@ public class Board3DTests : GameTest
     [Fact]
     public void UndoAfterLoadLeavesTheLoadedGameAlone()
     {
-        Run("click E2", "click E4", "wait 0.2", "call Scripts SaveGame", "click D7", "click D5", "wait 0.2", "click G1", "click F3", "wait 0.2");
+        Run("click E2", "click E4", "wait 0.2", "call Scripts SaveGame", "click D7", "click D5", "wait 0.2", "click E4", "click D5", "wait 0.2");
+        Run("set SaveDropdown 1", "call Scripts SaveGame");
         Assert.Contains("Game Loaded from Slot 1", Run("call Scripts LoadGame", "wait 0.1"));
         Assert.Equal("piyada_qara", PieceOn("D7"));
+        Assert.Equal("0", Label("Counter5"));
 
         Run("call Board Undo", "wait 0.1");
         Assert.Equal("piyada_qara", PieceOn("D7"));

@@ -24,8 +24,6 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
         PlayerPrefs.DeleteAll();
         UnityPurchasing.PayForTest(false);
-        Scripts_for_2D.undoCounter = 0;
-        Scripts_for_3D.undoCounter = 0;
         Console.SetOut(output);
         Commands.Start();
     }
