@@ -110,8 +110,8 @@ public class Scripts_for_2D : MonoBehaviour
         }
         else
         {
-            //Coroutine içindeki IEnun. dışından aktif etmen için Coroutine olarak yapmak zorundasın.
             undoCounter = 0;
+            //Coroutine içindeki IEnun. dışından aktif etmen için Coroutine olarak yapmak zorundasın.
             StartCoroutine(UndoSave(false, 0.1f));
         }
     }
