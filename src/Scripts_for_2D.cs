@@ -322,6 +322,9 @@ public class Scripts_for_2D : MonoBehaviour
         //For Desktop UnDo Normal Saves and For switch 3Dim to 2Dim.
         if (isItSwitch)
         {
+            // An empty board is not switched, so the flag is not set without a snapshot.
+            if (GameObject.FindGameObjectsWithTag("fiqur").Length == 0)
+                yield break;
             // A switch snapshot always overwrites the single "switch" key set and leaves
             // undoCounter unchanged, so switching adds no undo step.
             saveKeySuffix = "switch";
@@ -331,8 +334,7 @@ public class Scripts_for_2D : MonoBehaviour
         else
         {
             // The counter is raised before the empty-board check below. An empty board therefore
-            // leaves "undo" + n unwritten, and UndoLoad stops at that number because it finds no
-            // piece count.
+            // writes a zero piece count under "undo" + n, and UndoLoad stops at that number.
             undoCounter++;
             saveKeySuffix = "undo" + undoCounter;
         }
@@ -341,10 +343,12 @@ public class Scripts_for_2D : MonoBehaviour
         //Piyon kod isimleri string isimleri olarak depoluyorlar, oyun içine çağırınca bu text string ismini Prefab(s) i ile match ederek bu isim ile karşılaştığı Proje içindeki Prefab objesini çağırıyor.
         //Sonrada aralarında bağlantı kurdurup int. num. ile koordinat kurarak gerekli yere koyuyor.
         GameObject[] piecesOnBoard = GameObject.FindGameObjectsWithTag("fiqur");
-        // On an empty board nothing is written, and in switch mode the scene load below is never
-        // reached.
+        // On an empty board only the zero count is written, so no older game's snapshot is read.
         if (piecesOnBoard.Length == 0)
+        {
+            PlayerPrefs.SetInt("savedPiecesCount" + saveKeySuffix, 0);
             yield break;//for coroutine. equals to return.
+        }
         //Save Bat.
         foreach (GameObject piece in piecesOnBoard)
         {

@@ -308,6 +308,7 @@ public class Scripts_for_3D : MonoBehaviour
         yield return new WaitForSeconds(waitForSec);
         if (isItSwitch)
         {
+            if (GameObject.FindGameObjectsWithTag("fiqur").Length == 0) yield break;
             saveKeySuffix = "switch";
             PlayerPrefs.SetInt("undoCounter" + saveKeySuffix, undoCounter);
             PlayerPrefs.SetString("switch", "yes");
@@ -319,9 +320,13 @@ public class Scripts_for_3D : MonoBehaviour
         }
         var savedPiecesCount = 0;
         var piecesOnBoard = GameObject.FindGameObjectsWithTag("fiqur");
-        // On an empty board nothing is stored, yet the undo counter has already advanced and the
-        // switch flag is already set, and the scene change below is skipped.
-        if (piecesOnBoard.Length == 0) yield break;
+        // An empty undo step stores only a zero count, so UndoLoad stops there instead of reading
+        // an older game's snapshot.
+        if (piecesOnBoard.Length == 0)
+        {
+            PlayerPrefs.SetInt("savedPiecesCount" + saveKeySuffix, 0);
+            yield break;
+        }
         foreach (var fiqur in piecesOnBoard)
         {
             savedPiecesCount++;

@@ -109,6 +109,10 @@ public class Board2DTests : GameTest
         Assert.Equal(32, Pieces().Length);
         Assert.Empty(HistoryLines());
         Assert.Equal(1, Scripts_for_2D.undoCounter);
+
+        // Undo past an emptied board never brings back the cleared game.
+        Run("call Board ClearTable true", "call Inventory SetActive true", "click vezir_ag", "click D4", "wait 0.2", "click D4", "call Board DeleteFiqur", "wait 0.2", "click vezir_ag", "click C3", "wait 0.2", "call Board Undo");
+        Assert.Null(PieceOn("E4"));
     }
 
     [Fact]
@@ -181,6 +185,14 @@ public class Board2DTests : GameTest
         Run("call Scripts SwitchTo3D", "wait 0.2", "call Scripts MainMenu", "call MainMenu MainMenuButtons 2", "wait 0.2", "call Board Undo");
         Assert.Equal("piyada_ag", PieceOn("E2"));
         Run("call Scripts MainMenu", "call MainMenu MainMenuButtons 3", "wait 0.2", "call Board Undo");
+        Assert.Equal("piyada_ag", PieceOn("E2"));
+
+        // An empty board leaves no switch behind for the next board to restore.
+        Run("call Board ClearTable true", "call Scripts InvOpenClose", "click vezir_ag", "click D4", "wait 0.2", "click D4", "call Board DeleteFiqur", "wait 0.2");
+        Run("call Scripts SwitchTo2D", "wait 0.2", "call Scripts MainMenu", "call MainMenu MainMenuButtons 2", "wait 0.2", "call Board Undo");
+        Assert.Equal("piyada_ag", PieceOn("E2"));
+        Run("call Board ClearTable true", "call Inventory SetActive true", "click vezir_ag", "click D4", "wait 0.2", "click D4", "call Board DeleteFiqur", "wait 0.2");
+        Run("call Scripts SwitchTo3D", "wait 0.2", "call Scripts MainMenu", "call MainMenu MainMenuButtons 3", "wait 0.2", "call Board Undo");
         Assert.Equal("piyada_ag", PieceOn("E2"));
     }
 

@@ -48,6 +48,10 @@ public class Board3DTests : GameTest
         Assert.Equal("piyada_qara", PieceOn("D7"));
         Assert.Equal("piyada_ag", PieceOn("E4"));
         Assert.Equal(new[] { "1. White Pawn   E2 - E4" }, HistoryLines());
+
+        // Undo past an emptied board never brings back the cleared game.
+        Run("call Board ClearTable true", "call Scripts InvOpenClose", "click vezir_ag", "click D4", "wait 0.2", "click D4", "call Board DeleteFiqur", "wait 0.2", "click vezir_ag", "click C3", "wait 0.2", "call Board Undo");
+        Assert.Null(PieceOn("E4"));
     }
 
     [Fact]
