@@ -322,14 +322,10 @@ public class Scripts_for_2D : MonoBehaviour
         //For Desktop UnDo Normal Saves and For switch 3Dim to 2Dim.
         if (isItSwitch)
         {
-            // An empty board is not switched, so the flag is not set without a snapshot.
-            if (GameObject.FindGameObjectsWithTag("fiqur").Length == 0)
-                yield break;
             // A switch snapshot always overwrites the single "switch" key set and leaves
             // undoCounter unchanged, so switching adds no undo step.
             saveKeySuffix = "switch";
             PlayerPrefs.SetInt("undoCounter" + saveKeySuffix, undoCounter);
-            PlayerPrefs.SetString("switch", "yes");
         }
         else
         {
@@ -343,7 +339,8 @@ public class Scripts_for_2D : MonoBehaviour
         //Piyon kod isimleri string isimleri olarak depoluyorlar, oyun içine çağırınca bu text string ismini Prefab(s) i ile match ederek bu isim ile karşılaştığı Proje içindeki Prefab objesini çağırıyor.
         //Sonrada aralarında bağlantı kurdurup int. num. ile koordinat kurarak gerekli yere koyuyor.
         GameObject[] piecesOnBoard = GameObject.FindGameObjectsWithTag("fiqur");
-        // On an empty board only the zero count is written, so no older game's snapshot is read.
+        // On an empty board only the zero count is written, so no older game's snapshot is read,
+        // and a switch goes no further than this.
         if (piecesOnBoard.Length == 0)
         {
             PlayerPrefs.SetInt("savedPiecesCount" + saveKeySuffix, 0);
@@ -377,6 +374,7 @@ public class Scripts_for_2D : MonoBehaviour
         if (isItSwitch)
         {
             //Switch After Save!
+            PlayerPrefs.SetString("switch", "yes");
             SceneManager.LoadScene(2);
         }
     }

@@ -308,10 +308,8 @@ public class Scripts_for_3D : MonoBehaviour
         yield return new WaitForSeconds(waitForSec);
         if (isItSwitch)
         {
-            if (GameObject.FindGameObjectsWithTag("fiqur").Length == 0) yield break;
             saveKeySuffix = "switch";
             PlayerPrefs.SetInt("undoCounter" + saveKeySuffix, undoCounter);
-            PlayerPrefs.SetString("switch", "yes");
         }
         else
         {
@@ -320,8 +318,8 @@ public class Scripts_for_3D : MonoBehaviour
         }
         var savedPiecesCount = 0;
         var piecesOnBoard = GameObject.FindGameObjectsWithTag("fiqur");
-        // An empty undo step stores only a zero count, so UndoLoad stops there instead of reading
-        // an older game's snapshot.
+        // An empty board stores only a zero count, so UndoLoad stops there instead of reading an
+        // older game's snapshot, and a switch goes no further than this.
         if (piecesOnBoard.Length == 0)
         {
             PlayerPrefs.SetInt("savedPiecesCount" + saveKeySuffix, 0);
@@ -344,7 +342,10 @@ public class Scripts_for_3D : MonoBehaviour
         PlayerPrefs.SetInt("movesCounterTemp" + saveKeySuffix, lovhe.historyMovesCounter);
         PlayerPrefs.Save();
         if (isItSwitch)
+        {
+            PlayerPrefs.SetString("switch", "yes");
             SceneManager.LoadScene(1);
+        }
     }
 
     /// <summary>
