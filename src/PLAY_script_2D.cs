@@ -88,7 +88,7 @@ public class PLAY_script_2D : MonoBehaviour
 				// A zero-direction 2D raycast acts as a point test: it hits the collider under the
 				// screen point.
 				hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position), Vector2.zero);
-				if ((bool)hit.collider)
+				if (hit.collider)
 				{
 					MainGameplayLogic(hit.collider.gameObject);
 				}
@@ -97,7 +97,7 @@ public class PLAY_script_2D : MonoBehaviour
 		else if (Input.GetMouseButtonDown(0))
 		{
 			hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-			if ((bool)hit.collider)
+			if (hit.collider)
 			{
 				MainGameplayLogic(hit.collider.gameObject);
 			}
@@ -157,7 +157,7 @@ public class PLAY_script_2D : MonoBehaviour
 		{
 			if (!takenFromInv_Bool && takenFromBoard_Bool)
 			{
-				if ((bool)currentFiqur)
+				if (currentFiqur)
 				{
 					moveSound.Play();
 					// z is forced to 0 so the moved piece stays in the board's plane whatever

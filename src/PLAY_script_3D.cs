@@ -144,7 +144,7 @@ public class PLAY_script_3D : MonoBehaviour
 		{
 			if (!takenFromInv_Bool && takenFromBoard_Bool)
 			{
-				if ((bool)currentFiqur)
+				if (currentFiqur)
 				{
 					moveSound.Play();
 					// Here the world position is copied in full, including height, unlike the

@@ -265,7 +265,7 @@ public class Scripts_for_3D : MonoBehaviour
             var j = i + 1;
             pieceName = PlayerPrefs.GetString(j + "name" + loadSlotID);
             pieceID = PlayerPrefs.GetString(j + "id" + loadSlotID);
-            var savedPiece = (GameObject)Instantiate(nameLookup[pieceName], Vector3.zero, Quaternion.identity, lovhe.transform);
+            var savedPiece = Instantiate(nameLookup[pieceName], Vector3.zero, Quaternion.identity, lovhe.transform);
             savedPiece.name = pieceName;
             savedPiece.GetComponent<OnFiqurClick>().cellID = pieceID;
             savedPiece.transform.localPosition = transformLookup[pieceID];
@@ -389,7 +389,7 @@ public class Scripts_for_3D : MonoBehaviour
             var j = i + 1;
             pieceName = PlayerPrefs.GetString(j + "name" + saveKeySuffix);
             pieceID = PlayerPrefs.GetString(j + "id" + saveKeySuffix);
-            var savedPiece = (GameObject)Instantiate(nameLookup[pieceName], Vector3.zero, Quaternion.identity, lovhe.transform);
+            var savedPiece = Instantiate(nameLookup[pieceName], Vector3.zero, Quaternion.identity, lovhe.transform);
             savedPiece.name = pieceName;
             savedPiece.GetComponent<OnFiqurClick>().cellID = pieceID;
             savedPiece.transform.localPosition = transformLookup[pieceID];
