@@ -34,8 +34,8 @@ public class OnFiqurClick : MonoBehaviour
 		// cellID is reassigned by the x branch and then appended to by the y branch. If x falls on
 		// a boundary, the rank digit is added to whatever was there before, so the old letter
 		// stays.
-		float y = base.transform.localPosition.y;
-		float x = base.transform.localPosition.x;
+		float y = transform.localPosition.y;
+		float x = transform.localPosition.x;
 		if (x < -280f)
 		{
 			cellID = "A";
@@ -108,8 +108,8 @@ public class OnFiqurClick : MonoBehaviour
 	/// </summary>
 	public void IdentifyCellID_3D()
 	{
-		float x = base.transform.localPosition.x;
-		float z = base.transform.localPosition.z;
+		float x = transform.localPosition.x;
+		float z = transform.localPosition.z;
 		if (x < -0.4f)
 		{
 			cellID = "A";

@@ -183,9 +183,9 @@ public class PLAY_script_2D : MonoBehaviour
 				selectionSquare.position = Vector3.back;
 				// The clone is parented under this object and takes the slot's name, because
 				// HistoryWrite and the capture table match on that name.
-				GameObject gameObject = Object.Instantiate(currentInventory_Slot.gameObject, underCursor.transform.position, Quaternion.identity, base.gameObject.transform);
-				gameObject.tag = "fiqur";
-				gameObject.name = currentInventory_Slot.name;
+				GameObject newPiece = Object.Instantiate(currentInventory_Slot.gameObject, underCursor.transform.position, Quaternion.identity, transform);
+				newPiece.tag = "fiqur";
+				newPiece.name = currentInventory_Slot.name;
 				currentFiqur = null;
 				currentFiqurID = string.Empty;
 				currentInventory_Slot = null;

@@ -163,14 +163,14 @@ public class PLAY_script_3D : MonoBehaviour
 			{
 				moveSound.Play();
 				selectionSquare.transform.position = Vector3.back;
-				GameObject gameObject = Object.Instantiate(currentInventory_Slot.gameObject, underCursor.transform.position, Quaternion.identity, base.gameObject.transform);
-				gameObject.tag = "fiqur";
-				gameObject.name = currentInventory_Slot.name;
+				GameObject newPiece = Object.Instantiate(currentInventory_Slot.gameObject, underCursor.transform.position, Quaternion.identity, transform);
+				newPiece.tag = "fiqur";
+				newPiece.name = currentInventory_Slot.name;
 				// This is a substring match on "at", so any clone whose slot name contains those
 				// letters gets its facing set.
-				if (gameObject.name.Contains("at"))
+				if (newPiece.name.Contains("at"))
 				{
-					FlipHorses(gameObject.transform);
+					FlipHorses(newPiece.transform);
 				}
 				currentFiqur = null;
 				currentFiqurID = string.Empty;
