@@ -236,7 +236,7 @@ public class PLAY_script_2D : MonoBehaviour
 		{
 			// A click on the "table" area deletes a board selection or cancels a tray selection.
 			// Any other tag is ignored.
-			if (!(underCursor.tag == "table"))
+			if (underCursor.tag != "table")
 			{
 				return;
 			}
@@ -262,7 +262,7 @@ public class PLAY_script_2D : MonoBehaviour
 	/// </summary>
 	private void HistoryWrite(Transform underTouch, string underTouchID, bool taking)
 	{
-		string[] array = new string[7]
+		string[] lineParts = new string[7]
 		{
 			movesList.text,
 			"\n  ",
@@ -272,62 +272,61 @@ public class PLAY_script_2D : MonoBehaviour
 			null,
 			null
 		};
-		int num = ++historyMovesCounter;
-		array[2] = num.ToString();
-		array[3] = ". ";
+		lineParts[2] = (++historyMovesCounter).ToString();
+		lineParts[3] = ". ";
 		switch (currentFiqur.name)
 		{
 		case "shah_ag":
-			array[4] = langSwitcher.ag_shah;
+			lineParts[4] = langSwitcher.ag_shah;
 			break;
 		case "vezir_ag":
-			array[4] = langSwitcher.ag_vezir;
+			lineParts[4] = langSwitcher.ag_vezir;
 			break;
 		case "top_ag":
-			array[4] = langSwitcher.ag_top;
+			lineParts[4] = langSwitcher.ag_top;
 			break;
 		case "fil_ag":
-			array[4] = langSwitcher.ag_fil;
+			lineParts[4] = langSwitcher.ag_fil;
 			break;
 		case "at_ag":
-			array[4] = langSwitcher.ag_at;
+			lineParts[4] = langSwitcher.ag_at;
 			break;
 		case "piyada_ag":
-			array[4] = langSwitcher.ag_piyada;
+			lineParts[4] = langSwitcher.ag_piyada;
 			break;
 		case "shah_qara":
-			array[4] = langSwitcher.qara_shah;
+			lineParts[4] = langSwitcher.qara_shah;
 			break;
 		case "vezir_qara":
-			array[4] = langSwitcher.qara_vezir;
+			lineParts[4] = langSwitcher.qara_vezir;
 			break;
 		case "top_qara":
-			array[4] = langSwitcher.qara_top;
+			lineParts[4] = langSwitcher.qara_top;
 			break;
 		case "fil_qara":
-			array[4] = langSwitcher.qara_fil;
+			lineParts[4] = langSwitcher.qara_fil;
 			break;
 		case "at_qara":
-			array[4] = langSwitcher.qara_at;
+			lineParts[4] = langSwitcher.qara_at;
 			break;
 		case "piyada_qara":
-			array[4] = langSwitcher.qara_piyada;
+			lineParts[4] = langSwitcher.qara_piyada;
 			break;
 		default:
-			array[4] = currentFiqur.name;
+			lineParts[4] = currentFiqur.name;
 			break;
 		}
-		array[5] = "  ";
-		array[6] = currentFiqurID;
-		string text = string.Concat(array);
+		lineParts[5] = "  ";
+		lineParts[6] = currentFiqurID;
+		string line = string.Concat(lineParts);
 		if (!taking)
 		{
-			movesList.text = text + " - " + underTouch.name;
+			movesList.text = line + " - " + underTouch.name;
 		}
-		else if (taking)
+		else
 		{
 			// For a capture, the destination is the victim's cell ID followed by ":".
-			movesList.text = text + " - " + underTouchID + ":";
+			movesList.text = line + " - " + underTouchID + ":";
 			switch (underTouch.name)
 			{
 			case "shah_ag":
@@ -445,10 +444,10 @@ public class PLAY_script_2D : MonoBehaviour
 			Scripts_for_2D.undoCounter = 0;
 		}
 		// Only objects tagged "fiqur" are removed. Tray slots use "inv" and are kept.
-		GameObject[] array = GameObject.FindGameObjectsWithTag("fiqur");
-		foreach (GameObject obj in array)
+		GameObject[] piecesOnBoard = GameObject.FindGameObjectsWithTag("fiqur");
+		foreach (GameObject piece in piecesOnBoard)
 		{
-			Object.Destroy(obj);
+			Object.Destroy(piece);
 		}
 		currentInventory_Slot = null;
 		currentFiqur = null;

@@ -219,7 +219,7 @@ public class PLAY_script_3D : MonoBehaviour
 		}
 		else
 		{
-			if (!(underCursor.tag == "table"))
+			if (underCursor.tag != "table")
 			{
 				return;
 			}
@@ -268,10 +268,10 @@ public class PLAY_script_3D : MonoBehaviour
 		{
 			Scripts_for_3D.undoCounter = 0;
 		}
-		GameObject[] array = GameObject.FindGameObjectsWithTag("fiqur");
-		foreach (GameObject obj in array)
+		GameObject[] piecesOnBoard = GameObject.FindGameObjectsWithTag("fiqur");
+		foreach (GameObject piece in piecesOnBoard)
 		{
-			Object.Destroy(obj);
+			Object.Destroy(piece);
 		}
 		selectionSquare.position = Vector3.back;
 		currentInventory_Slot = null;
@@ -295,7 +295,7 @@ public class PLAY_script_3D : MonoBehaviour
 
 	private void HistoryWrite(Transform underTouch, string underCursorID, bool taking)
 	{
-		string[] array = new string[7]
+		string[] lineParts = new string[7]
 		{
 			movesList.text,
 			"\n  ",
@@ -305,61 +305,60 @@ public class PLAY_script_3D : MonoBehaviour
 			null,
 			null
 		};
-		int num = ++historyMovesCounter;
-		array[2] = num.ToString();
-		array[3] = ". ";
+		lineParts[2] = (++historyMovesCounter).ToString();
+		lineParts[3] = ". ";
 		switch (currentFiqur.name)
 		{
 		case "shah_ag":
-			array[4] = langSwitcher.ag_shah;
+			lineParts[4] = langSwitcher.ag_shah;
 			break;
 		case "vezir_ag":
-			array[4] = langSwitcher.ag_vezir;
+			lineParts[4] = langSwitcher.ag_vezir;
 			break;
 		case "top_ag":
-			array[4] = langSwitcher.ag_top;
+			lineParts[4] = langSwitcher.ag_top;
 			break;
 		case "fil_ag":
-			array[4] = langSwitcher.ag_fil;
+			lineParts[4] = langSwitcher.ag_fil;
 			break;
 		case "at_ag":
-			array[4] = langSwitcher.ag_at;
+			lineParts[4] = langSwitcher.ag_at;
 			break;
 		case "piyada_ag":
-			array[4] = langSwitcher.ag_piyada;
+			lineParts[4] = langSwitcher.ag_piyada;
 			break;
 		case "shah_qara":
-			array[4] = langSwitcher.qara_shah;
+			lineParts[4] = langSwitcher.qara_shah;
 			break;
 		case "vezir_qara":
-			array[4] = langSwitcher.qara_vezir;
+			lineParts[4] = langSwitcher.qara_vezir;
 			break;
 		case "top_qara":
-			array[4] = langSwitcher.qara_top;
+			lineParts[4] = langSwitcher.qara_top;
 			break;
 		case "fil_qara":
-			array[4] = langSwitcher.qara_fil;
+			lineParts[4] = langSwitcher.qara_fil;
 			break;
 		case "at_qara":
-			array[4] = langSwitcher.qara_at;
+			lineParts[4] = langSwitcher.qara_at;
 			break;
 		case "piyada_qara":
-			array[4] = langSwitcher.qara_piyada;
+			lineParts[4] = langSwitcher.qara_piyada;
 			break;
 		default:
-			array[4] = currentFiqur.name;
+			lineParts[4] = currentFiqur.name;
 			break;
 		}
-		array[5] = "  ";
-		array[6] = currentFiqurID;
-		string text = string.Concat(array);
+		lineParts[5] = "  ";
+		lineParts[6] = currentFiqurID;
+		string line = string.Concat(lineParts);
 		if (!taking)
 		{
-			movesList.text = text + " - " + underTouch.name;
+			movesList.text = line + " - " + underTouch.name;
 		}
-		else if (taking)
+		else
 		{
-			movesList.text = text + " - " + underCursorID + ":";
+			movesList.text = line + " - " + underCursorID + ":";
 			switch (underTouch.name)
 			{
 			case "shah_ag":
