@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.SceneManagement; // for LoadScene
 using UnityEngine.UI;           // for any kind of Text element
 
@@ -29,11 +28,6 @@ public class MainMenu : MonoBehaviour {
 
     public Slider audioSlider;
 
-
-    /// <summary>
-    /// Not used in the code shown.
-    /// </summary>
-    private static Dictionary<string, int> k;
 
     void Start () {
         // Forces portrait orientation whenever the menu opens.

@@ -16,8 +16,6 @@ public class Scripts_for_3D : MonoBehaviour
     public Transform[] cells;
     public Coordinates[] fiqurCoordinates;
     public GameObject[] prefabs_3D;
-    Vector3[] allPositions;
-    Vector3[] allIDs;
 
     public Camera mainCamera;
     public Text letters, numbers;
