@@ -64,32 +64,32 @@ public class Scripts_for_2D : MonoBehaviour
         //FOR 8*8 = 64 fn. ^^
         for (int x = 0; x < 8; x++)
         {
-            int counter_all_1 = x + 1;
-            int count_0 = 0;
+            int rank = x + 1;
+            int fileOffset = 0;
 
-            fiqurCoordinates[x + count_0].id = "A" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
-            count_0 = count_0 + 8;
-            fiqurCoordinates[x + count_0].id = "B" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
-            count_0 = count_0 + 8;
-            fiqurCoordinates[x + count_0].id = "C" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
-            count_0 = count_0 + 8;
-            fiqurCoordinates[x + count_0].id = "D" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
-            count_0 = count_0 + 8;
-            fiqurCoordinates[x + count_0].id = "E" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
-            count_0 = count_0 + 8;
-            fiqurCoordinates[x + count_0].id = "F" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
-            count_0 = count_0 + 8;
-            fiqurCoordinates[x + count_0].id = "G" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
-            count_0 = count_0 + 8;
-            fiqurCoordinates[x + count_0].id = "H" + counter_all_1;
-            fiqurCoordinates[x + count_0].pos = cells[x + count_0].localPosition;
+            fiqurCoordinates[x + fileOffset].id = "A" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
+            fileOffset = fileOffset + 8;
+            fiqurCoordinates[x + fileOffset].id = "B" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
+            fileOffset = fileOffset + 8;
+            fiqurCoordinates[x + fileOffset].id = "C" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
+            fileOffset = fileOffset + 8;
+            fiqurCoordinates[x + fileOffset].id = "D" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
+            fileOffset = fileOffset + 8;
+            fiqurCoordinates[x + fileOffset].id = "E" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
+            fileOffset = fileOffset + 8;
+            fiqurCoordinates[x + fileOffset].id = "F" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
+            fileOffset = fileOffset + 8;
+            fiqurCoordinates[x + fileOffset].id = "G" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
+            fileOffset = fileOffset + 8;
+            fiqurCoordinates[x + fileOffset].id = "H" + rank;
+            fiqurCoordinates[x + fileOffset].pos = cells[x + fileOffset].localPosition;
         }//for end
 
         ////UNDO LОАD..

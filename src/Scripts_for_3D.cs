@@ -253,10 +253,10 @@ public class Scripts_for_3D : MonoBehaviour
         {
             nameLookup.Add(prefabs_3D[i].name, prefabs_3D[i]);
         }
-        var transformLookup = new Dictionary<string, Vector3>();
+        var positionLookup = new Dictionary<string, Vector3>();
         for (var k = 0; k < fiqurCoordinates.Length; k++)
         {
-            transformLookup.Add(fiqurCoordinates[k].id, fiqurCoordinates[k].pos);
+            positionLookup.Add(fiqurCoordinates[k].id, fiqurCoordinates[k].pos);
         }
         for (var i = 0; i < savedPiecesCount; i++)
         {
@@ -266,7 +266,7 @@ public class Scripts_for_3D : MonoBehaviour
             var savedPiece = Instantiate(nameLookup[pieceName], Vector3.zero, Quaternion.identity, lovhe.transform);
             savedPiece.name = pieceName;
             savedPiece.GetComponent<OnFiqurClick>().cellID = pieceID;
-            savedPiece.transform.localPosition = transformLookup[pieceID];
+            savedPiece.transform.localPosition = positionLookup[pieceID];
             // Runs for every name containing "at", such as "at_ag" and "at_qara", so they are
             // turned to face the right way.
             if (savedPiece.name.Contains("at"))
@@ -377,10 +377,10 @@ public class Scripts_for_3D : MonoBehaviour
         {
             nameLookup.Add(prefabs_3D[i].name, prefabs_3D[i]);
         }
-        var transformLookup = new Dictionary<string, Vector3>();
+        var positionLookup = new Dictionary<string, Vector3>();
         for (var k = 0; k < fiqurCoordinates.Length; k++)
         {
-            transformLookup.Add(fiqurCoordinates[k].id, fiqurCoordinates[k].pos);
+            positionLookup.Add(fiqurCoordinates[k].id, fiqurCoordinates[k].pos);
         }
         for (var i = 0; i < savedPiecesCount; i++)
         {
@@ -390,7 +390,7 @@ public class Scripts_for_3D : MonoBehaviour
             var savedPiece = Instantiate(nameLookup[pieceName], Vector3.zero, Quaternion.identity, lovhe.transform);
             savedPiece.name = pieceName;
             savedPiece.GetComponent<OnFiqurClick>().cellID = pieceID;
-            savedPiece.transform.localPosition = transformLookup[pieceID];
+            savedPiece.transform.localPosition = positionLookup[pieceID];
             if (savedPiece.name.Contains("at"))
                 lovhe.FlipHorses(savedPiece.transform);
         }
