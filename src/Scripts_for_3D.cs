@@ -24,7 +24,7 @@ public class Scripts_for_3D : MonoBehaviour
                       restartDialogue, exitDialogue, historyDialogue,
                          camSetDialogue, inventory;
 
-    UnityEngine.UI.ScrollRect scrollHistory;
+    ScrollRect scrollHistory;
     bool menuOpen, histOpen, camSetOpen;
     bool stopMenuMotion = true;
     bool stopHistMotion = true;

@@ -37,8 +37,7 @@ public class UI_Elements : MonoBehaviour {
             PlayerPrefs.SetFloat("audio", 1);
             PlayerPrefs.Save();
         }
-        float h = PlayerPrefs.GetFloat("audio");
-        AudioListener.volume = h;
+        AudioListener.volume = PlayerPrefs.GetFloat("audio");
     }
 
     void Start () {
