@@ -602,7 +602,7 @@ public class Scripts_for_2D : MonoBehaviour
         //PHASE2:
         else if (invOpen & !stopInvMotion)
         {
-            //MMİPLP - 9.10.Current Selected Inv. Cell Invisible 2 Care.
+            //Current Selected Inv. Cell Invisible 2 Care.
             lovhe.selectionSquare.position = Vector3.back;
             lovhe.currentInventory_Slot = null;
             lovhe.takenFromInv_Bool = false;
@@ -611,7 +611,7 @@ public class Scripts_for_2D : MonoBehaviour
 
             if (inventory.localPosition.x > 1000f)
             {
-                lovhe.takenFromInv_Bool = false;//MMİPLP - 9.10.Taken From Inv. Bool false because Current Selected Inv. Cell Invisible.
+                lovhe.takenFromInv_Bool = false;//Taken From Inv. Bool false because Current Selected Inv. Cell Invisible.
 
                 inventory.localPosition = new Vector3(1000f, inventory.localPosition.y, -5f);
                 invOpen = false;

@@ -273,7 +273,8 @@ public class Scripts_for_3D : MonoBehaviour
                 lovhe.FlipHorses(savedPiece.transform);
         }
         // saveKeySuffix holds whatever the last undo or switch call set, not the load slot. Both
-        // counter and text come from the same key, and line 241 then overwrites the counter.
+        // counter and text come from the same key, and the movesCounterTemp read below then
+        // overwrites the counter.
         if (PlayerPrefs.HasKey("historyMovesCounter" + saveKeySuffix))
         {
             lovhe.historyMovesCounter = PlayerPrefs.GetInt("historyMovesCounter" + saveKeySuffix);
